@@ -3,7 +3,6 @@ using SQLite.Net;
 
 using Autofac;
 
-using XLabs.Platform.Services;
 using XLabs.Platform.Device;
 
 using OrganizeIt.View;

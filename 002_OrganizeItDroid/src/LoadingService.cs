@@ -1,6 +1,7 @@
 using AndroidHUD;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(OrganizeIt.Droid.LoadingService))]
 namespace OrganizeIt.Droid
 {
     public class LoadingService : ILoadingService

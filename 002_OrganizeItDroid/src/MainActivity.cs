@@ -44,7 +44,7 @@ namespace OrganizeIt.Droid
             builder.Register(c => new SQLitePlatformAndroid())
                     .As<ISQLitePlatform>();
 
-            builder.Register(c => AndroidDevice.CurrentDevice);
+            builder.Register(c => AndroidDevice.CurrentDevice).As<IDevice>();
 
             var container = builder.Build();
 

@@ -4,12 +4,11 @@ using Android.Support.V4.App;
 using Android.Content;
 using Android.App;
 using Android.Media;
-using Android.Support.V4.Widget;
 using Android.OS;
 using Android.Graphics;
 using Java.Lang;
-using Java.Util;
 
+[assembly: Dependency(typeof(OrganizeIt.Droid.AndroidNotifyService))]
 namespace OrganizeIt.Droid
 {
     public class AndroidNotifyService : INotify

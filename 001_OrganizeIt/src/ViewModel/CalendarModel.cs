@@ -9,7 +9,6 @@ using System.Windows.Input;
 using OrganizeIt.Controls;
 using Xamarin.Forms;
 using OrganizeIt.View;
-using OrganizeIt.Helpers;
 
 namespace OrganizeIt.ViewModel
 {

@@ -5,8 +5,6 @@ using Xamarin.Forms;
 using OrganizeIt.View;
 using System.Windows.Input;
 using Autofac;
-using OrganizeIt.Store;
-using OrganizeIt.Utility;
 using System.Collections.Generic;
 
 namespace OrganizeIt.ViewModel

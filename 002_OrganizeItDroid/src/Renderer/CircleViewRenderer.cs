@@ -9,6 +9,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
 
+[assembly: ExportRenderer(typeof(CircleView), typeof(OrganizeIt.Droid.Renderer.CircleViewRenderer))]
 namespace OrganizeIt.Droid.Renderer
 {
     public class CircleViewRenderer : BoxRenderer

@@ -6,6 +6,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
 
+[assembly: ExportRenderer(typeof(ExtendedBox), typeof(OrganizeIt.Droid.Renderer.ExtendedBoxRenderer))]
 namespace OrganizeIt.Droid.Renderer
 {
 	public class ExtendedBoxRenderer : BoxRenderer

@@ -8,6 +8,7 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
 
+[assembly: ExportRenderer(typeof(ExtendedEditor), typeof(OrganizeIt.Droid.Renderer.ExtendedEditorRenderer))]
 namespace OrganizeIt.Droid.Renderer
 {
     public class ExtendedEditorRenderer : EditorRenderer

@@ -10,8 +10,8 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
 using Android.Content;
-using Android.Util;
 
+[assembly: ExportRenderer(typeof(ExtendedEntry), typeof(OrganizeIt.Droid.Renderer.ExtendedEntryRenderer))]
 namespace OrganizeIt.Droid.Renderer
 {
     public class ExtendedEntryRenderer : EntryRenderer

@@ -9,12 +9,11 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
-using Android.Renderscripts;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 
+[assembly: ExportRenderer(typeof(ExtendedLabel), typeof(OrganizeIt.Droid.Renderer.ExtendedLabelRenderer))]
 namespace OrganizeIt.Droid.Renderer
 {
     

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using OrganizeIt.Launcher;
+using OrganizeIt.View;
+using OrganizeIt.ViewModel;
+using Xamarin.Forms;
+using AlertArguments = Xamarin.Forms.Internals.AlertArguments;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OrganizeIt.Tests
+{
+	/// <summary>
+	/// Starts the app as the launcher does, on a database of its own, answers its dialogs and
+	/// drives its pages through their bound controls.
+	/// </summary>
+	public class AppDriver : IDisposable
+	{
+		static MasterNavigationPage running;
+
+		public readonly List<string> Alerts = new List<string>();
+		public bool Answer = true;
+		public MasterNavigationPage Main;
+
+		public AppDriver()
+		{
+			Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("organizeit").FullName);
+			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
+			{
+				Alerts.Add(alert.Message);
+				alert.SetResult(Answer);
+			});
+		}
+
+		public void Dispose()
+		{
+			MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+		}
+
+		/// <summary>
+		/// Launches the app; the models of an earlier start in this process stop listening, as they
+		/// would with the process gone.
+		/// </summary>
+		public AppDriver Start()
+		{
+			if (running != null)
+			{
+				MessagingCenter.Unsubscribe<EventModel, object[]>(((CalendarPage)((NavigationPage)running.Detail).RootPage).model, "updateEvents");
+				MessagingCenter.Unsubscribe<EventTypeModel>(running, "EventTypeAdded");
+			}
+			// As in the launcher, awaits go on on the thread pool, not on xunit's threads.
+			SynchronizationContext.SetSynchronizationContext(null);
+			Main = running = Host.Launch();
+			return this;
+		}
+
+		public NavigationPage Navigation
+		{
+			get { return (NavigationPage)Main.Detail; }
+		}
+
+		public Page Current
+		{
+			get { return Navigation.CurrentPage; }
+		}
+
+		public CalendarPage Calendar
+		{
+			get { return (CalendarPage)Navigation.RootPage; }
+		}
+
+		public CalendarModel Model
+		{
+			get { return Calendar.model; }
+		}
+
+		public NavigationModel Menu
+		{
+			get { return (NavigationModel)Main.Master.BindingContext; }
+		}
+
+		public static IEnumerable<Element> All(Element root)
+		{
+			yield return root;
+			foreach (var child in ((IElementController)root).LogicalChildren)
+				foreach (var element in All(child))
+					yield return element;
+		}
+
+		public static T Find<T>(Element root, Func<T, bool> match = null) where T : Element
+		{
+			return All(root).OfType<T>().First(e => match == null || match(e));
+		}
+
+		public static void Tap(Xamarin.Forms.View view)
+		{
+			foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+				tap.SendTapped(view);
+		}
+
+		/// <summary>
+		/// Taps the view that carries a tap bound to the command with the given parameter.
+		/// </summary>
+		public static void Tap<T>(Element root, object parameter) where T : Xamarin.Forms.View
+		{
+			Tap(Find<T>(root, v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(t => Equals(t.CommandParameter, parameter))));
+		}
+
+		public static void TapImage(Element root, string source)
+		{
+			Tap(Find<Image>(root, i => ((FileImageSource)i.Source).File == source));
+		}
+
+		public static void TapToolbar(Page page, string icon)
+		{
+			((IMenuItemController)page.ToolbarItems.First(i => i.Icon.File == icon)).Activate();
+		}
+
+		public static void TapRow(ListView list, Func<object, bool> match)
+		{
+			var items = list.ItemsSource.Cast<object>().ToList();
+			list.NotifyRowTapped(items.FindIndex(i => match(i)), null);
+		}
+
+		public static void Click(Element root, string text)
+		{
+			Find<Button>(root, b => b.Text == text).SendClicked();
+		}
+
+		/// <summary>
+		/// Taps the hour slot (day * 24 + hour) of the calendar.
+		/// </summary>
+		public void TapSlot(int slot)
+		{
+			Tap<BoxView>(Calendar, slot);
+		}
+
+		/// <summary>
+		/// The titles drawn in each hour slot of the calendar.
+		/// </summary>
+		public Dictionary<int, List<string>> Blocks()
+		{
+			return All(Model.absLay).OfType<ExtendedAbsoluteLayout>()
+				.ToDictionary(slot => slot.index, slot => Host.Texts(slot).Select(t => t.Split('\n')[0]).ToList());
+		}
+
+		/// <summary>
+		/// Adds an event through the app: taps its empty hour slot, gives it a title, lets fill set
+		/// the rest of the event page and saves.
+		/// </summary>
+		public void AddEvent(int slot, string title, Action<EventPage> fill = null)
+		{
+			TapSlot(slot);
+			var page = (EventPage)Current;
+			Find<Entry>(page).Text = title;
+			if (fill != null)
+				fill(page);
+			TapToolbar(page, "ic_action_accept.png");
+		}
+
+		public static List<T> Rows<T>() where T : new()
+		{
+			return App.DataAccess.db.Table<T>().ToList();
+		}
+	}
+}
