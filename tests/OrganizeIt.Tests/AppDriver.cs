@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using OrganizeIt.DataModel;
 using OrganizeIt.Launcher;
 using OrganizeIt.View;
 using OrganizeIt.ViewModel;
@@ -28,7 +29,11 @@ namespace OrganizeIt.Tests
 
 		public AppDriver()
 		{
-			Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("organizeit").FullName);
+			// The database is in the documents folder or, where the home folder has none, in the
+			// current one.
+			string folder = Directory.CreateTempSubdirectory("organizeit").FullName;
+			Environment.SetEnvironmentVariable("HOME", folder);
+			Directory.SetCurrentDirectory(folder);
 			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
 			{
 				Alerts.Add(alert.Message);
@@ -160,6 +165,16 @@ namespace OrganizeIt.Tests
 			if (fill != null)
 				fill(page);
 			TapToolbar(page, "ic_action_accept.png");
+		}
+
+		/// <summary>
+		/// Stores an event of the first type through the app's data layer.
+		/// </summary>
+		public static Event Store(DateTime start, DateTime finish, string title)
+		{
+			var e = new Event { EventDateTime = start, FinishDateTime = finish, EventTitle = title, EventTypeId = Rows<EventType>()[0].Id };
+			App.DataAccess.db.Insert(e);
+			return e;
 		}
 
 		public static List<T> Rows<T>() where T : new()
