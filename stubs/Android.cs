@@ -351,7 +351,10 @@ namespace Android.App
 				}
 			});
 			alarms[operation] = Tuple.Create(triggerAtMillis, timer);
-			timer.Change(Math.Max(0, triggerAtMillis - Android.OS.SystemClock.ElapsedRealtime()), Timeout.Infinite);
+			long delay = Math.Max(0, triggerAtMillis - Android.OS.SystemClock.ElapsedRealtime());
+			// A timer waits 49 days at most; an alarm further ahead stays set without one.
+			if (delay <= uint.MaxValue - 1)
+				timer.Change(delay, Timeout.Infinite);
 		}
 
 		public void Cancel(PendingIntent operation)

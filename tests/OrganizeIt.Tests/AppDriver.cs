@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using OrganizeIt.Controls;
 using OrganizeIt.DataModel;
 using OrganizeIt.Launcher;
 using OrganizeIt.View;
@@ -34,6 +38,9 @@ namespace OrganizeIt.Tests
 			string folder = Directory.CreateTempSubdirectory("organizeit").FullName;
 			Environment.SetEnvironmentVariable("HOME", folder);
 			Directory.SetCurrentDirectory(folder);
+			// No alarm of an earlier test is left, as after a reboot.
+			foreach (var alarm in AlarmManager.Scheduled.Keys)
+				AlarmManager.Cancel(alarm);
 			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
 			{
 				Alerts.Add(alert.Message);
@@ -175,6 +182,57 @@ namespace OrganizeIt.Tests
 			var e = new Event { EventDateTime = start, FinishDateTime = finish, EventTitle = title, EventTypeId = Rows<EventType>()[0].Id };
 			App.DataAccess.db.Insert(e);
 			return e;
+		}
+
+		/// <summary>
+		/// Taps an hour slot with events and the first event in its popup.
+		/// </summary>
+		public EventPage Open(int slot)
+		{
+			TapSlot(slot);
+			Find<BindableListView>(Calendar).NotifyRowTapped(0, null);
+			return (EventPage)Current;
+		}
+
+		/// <summary>
+		/// Chooses the weekdays of the given dates and the date the repeats run until.
+		/// </summary>
+		public static void Repeat(EventPage page, DateTime until, params DateTime[] days)
+		{
+			foreach (var day in days)
+				Click(page, day.DayOfWeek.ToString().Substring(0, 3));
+			All(page).OfType<DatePicker>().Last().Date = until;
+		}
+
+		public static AlarmManager AlarmManager
+		{
+			get { return (AlarmManager)Android.App.Application.Context.GetSystemService(Context.AlarmService); }
+		}
+
+		/// <summary>
+		/// The alarms set, by notification id, with the time each falls due.
+		/// </summary>
+		public static Dictionary<int, DateTime> Alarms()
+		{
+			long now = SystemClock.ElapsedRealtime();
+			return AlarmManager.Scheduled.ToDictionary(a => a.Key.Intent.GetIntExtra("notificationId", 0), a => DateTime.Now.AddMilliseconds(a.Value - now));
+		}
+
+		/// <summary>
+		/// Each reminder row belongs to one of the events, falls the given minutes before its start
+		/// and has its alarm set for then; no other alarm is set.
+		/// </summary>
+		public static void AssertReminders(IEnumerable<Event> events, int minutes)
+		{
+			var alarms = Alarms();
+			var reminders = Rows<EventNotification>();
+			Assert.Equal(reminders.Select(r => r.Id).OrderBy(i => i), alarms.Keys.OrderBy(i => i));
+			Assert.Equal(events.Select(e => e.Id).OrderBy(i => i), reminders.Select(r => r.EventId).OrderBy(i => i));
+			foreach (var reminder in reminders)
+			{
+				Assert.Equal(events.Single(e => e.Id == reminder.EventId).EventDateTime.AddMinutes(-minutes), reminder.NotificationTime);
+				Assert.InRange((alarms[reminder.Id] - reminder.NotificationTime).TotalSeconds, -5, 5);
+			}
 		}
 
 		public static List<T> Rows<T>() where T : new()

@@ -277,6 +277,8 @@ namespace OrganizeIt.ViewModel
             // Only the time of day comes from the pickers; the stored dates stay as they are.
             activeEvent.EventDateTime = activeEvent.EventDateTime.Date.Add(eventTime);
             activeEvent.FinishDateTime = activeEvent.FinishDateTime.Date.Add(endTime);
+            // Reminders count back from this time; addNotification takes the chosen minutes off it.
+            activeEvent.NotificationTime = activeEvent.EventDateTime;
 
             activeEvent.Notification = notifyOptions.IndexOf(notifySelected);
             activeEvent.EventTypeId = activeEventType.Id;
@@ -338,7 +340,7 @@ namespace OrganizeIt.ViewModel
                     if (msgResponse)
                     {
                         // New copies are built from the edited event first. Only after that are
-                        // the old later occurrences and their reminder rows removed.
+                        // the old later occurrences removed, with their reminders and reminder rows.
                         do
                         {
                             dt = dt.AddDays(1);
@@ -363,6 +365,7 @@ namespace OrganizeIt.ViewModel
                             App.DataAccess.db.Delete(e);
                             if (notifyIndex > 0)
                             {
+                                deleteNotification(e.Id);
                                 DataModel.EventNotification rN = App.DataAccess.db.Table<DataModel.EventNotification>().FirstOrDefault(c => c.EventId == e.Id);
                                 if (rN != null)
                                     App.DataAccess.db.Delete(rN);
@@ -479,7 +482,9 @@ namespace OrganizeIt.ViewModel
             // The active event's reminder is cancelled whatever its Notification value. Later
             // occurrences are cancelled only when they had a reminder set.
             deleteNotification(activeEvent.Id);
-            reoccurEvents.Add(activeEvent);
+            // The stored version, since the date pickers have cut the times off activeEvent, so
+            // subscribers find the hours it was drawn in.
+            reoccurEvents.Add(App.DataAccess.db.Get<DataModel.Event>(activeEvent.Id));
 
             if (activeEvent.RepititionPattern != "")
             {
