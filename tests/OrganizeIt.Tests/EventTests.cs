@@ -131,12 +131,12 @@ namespace OrganizeIt.Tests
 			Assert.Equal(new[] { "Event is reoccuring.  Delete all future events as well?" }, Alerts);
 			Assert.Equal(new[] { day.AddHours(9), day.AddDays(2).AddHours(9) }, Rows<Event>().Select(e => e.EventDateTime).OrderBy(d => d));
 			Assert.Empty(Blocks()[2 * 24 + 9]);
-			Assert.Equal(2, Alarms().Count);
+			AssertReminders(Rows<Event>(), 15);
 
 			Answer = true;
 			TapToolbar(Open(24 + 9), "ic_action_discard.png");
 			Assert.Empty(Rows<Event>());
-			Assert.Empty(Alarms());
+			AssertReminders(Rows<Event>(), 15);
 			Assert.Empty(Blocks()[24 + 9]);
 		}
 	}

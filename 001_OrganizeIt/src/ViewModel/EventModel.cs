@@ -506,6 +506,8 @@ namespace OrganizeIt.ViewModel
                 if (e.Notification > 0)
                     deleteNotification(e.Id);
                 App.DataAccess.db.Delete(e);
+                // Its reminder row goes too, or a reboot would schedule it again.
+                App.DataAccess.db.Table<DataModel.EventNotification>().Delete(c => c.EventId == e.Id);
             }
 
 
