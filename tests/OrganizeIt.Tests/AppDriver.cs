@@ -185,6 +185,27 @@ namespace OrganizeIt.Tests
 		}
 
 		/// <summary>
+		/// Starts the app with a second type stored beside "Default".
+		/// </summary>
+		public EventType StartWithType(string description)
+		{
+			Start();
+			var type = new EventType { Description = description, Color = "#FF0000" };
+			App.DataAccess.db.Insert(type);
+			Start();
+			return type;
+		}
+
+		/// <summary>
+		/// Taps the event page's type and chooses one in the type popup.
+		/// </summary>
+		public static void ChooseType(EventPage page, string description)
+		{
+			Tap(Find<StackLayout>(page, s => s.GestureRecognizers.Count > 0));
+			TapRow(Find<BindableListView>(page), t => ((EventType)t).Description == description);
+		}
+
+		/// <summary>
 		/// Taps an hour slot with events and the first event in its popup.
 		/// </summary>
 		public EventPage Open(int slot)

@@ -34,14 +34,10 @@ namespace OrganizeIt.Tests
 		[Fact]
 		public void SavingANewEventStoresItsRepeatsAndReminders()
 		{
-			Start();
-			var work = new EventType { Description = "Work", Color = "#FF0000" };
-			App.DataAccess.db.Insert(work);
-			Start();
+			var work = StartWithType("Work");
 			TapSlot(24 + 9);
 			var page = (EventPage)Current;
-			Tap(Find<StackLayout>(page, s => s.GestureRecognizers.Count > 0));
-			TapRow(Find<BindableListView>(page), t => ((EventType)t).Description == "Work");
+			ChooseType(page, "Work");
 			var times = All(page).OfType<TimePicker>().ToList();
 			times[0].Time = TimeSpan.FromHours(10);
 			times[1].Time = TimeSpan.FromHours(11.5);

@@ -17,15 +17,9 @@ namespace OrganizeIt.Tests
 		/// </summary>
 		void StartWithWork()
 		{
-			Start();
-			App.DataAccess.db.Insert(new EventType { Description = "Work", Color = "#FF0000" });
-			Start();
+			StartWithType("Work");
 			AddEvent(9, "Standup");
-			AddEvent(10, "Meeting", page =>
-			{
-				Tap(Find<StackLayout>(page, s => s.GestureRecognizers.Count > 0));
-				TapRow(Find<BindableListView>(page), t => ((EventType)t).Description == "Work");
-			});
+			AddEvent(10, "Meeting", page => ChooseType(page, "Work"));
 		}
 
 		/// <summary>
