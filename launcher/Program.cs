@@ -1,6 +1,7 @@
-// Plays the Android host, which this machine does not have: it boots the stand-in device by
-// delivering BOOT_COMPLETED to each receiver that filters for it, launches the activity marked
-// MainLauncher, waits for the first events load and prints what the first screen shows.
+// Plays the Android host, which this machine does not have: it launches the activity marked
+// MainLauncher and waits for the first events load, then boots the stand-in device by delivering
+// BOOT_COMPLETED to each receiver that filters for it (a phone delivers it only to an app that has
+// been started before), and prints what the first screen shows.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -73,8 +74,8 @@ namespace OrganizeIt.Launcher
 
 		static void Main()
 		{
-			Boot();
 			var main = Launch();
+			Boot();
 			var calendar = (CalendarPage)((NavigationPage)main.Detail).CurrentPage;
 			Console.WriteLine(calendar.Title);
 			Console.WriteLine(string.Join(" | ", Texts(calendar)));

@@ -1,6 +1,7 @@
 // Stand-in for the Android Support v4 notification classes, which need an Android SDK this machine
-// lacks. The builder makes a Notification of what it was given; NotificationManagerCompat.Notify
-// posts it under its id, replacing any notification of the same id, and prints it.
+// lacks. The builder makes a Notification of the title and text it was given;
+// NotificationManagerCompat.Notify posts it under its id, replacing any notification of the same
+// id, and prints it.
 using System;
 using System.Collections.Concurrent;
 using Android.App;
@@ -16,11 +17,8 @@ namespace Android.Support.V4.App
 
 		public class BigTextStyle : Style
 		{
-			internal string bigText;
-
 			public BigTextStyle BigText(string cs)
 			{
-				bigText = cs;
 				return this;
 			}
 		}
@@ -43,19 +41,16 @@ namespace Android.Support.V4.App
 
 			public Builder SetSound(Android.Net.Uri sound)
 			{
-				notification.Sound = sound;
 				return this;
 			}
 
 			public Builder SetContentIntent(PendingIntent intent)
 			{
-				notification.ContentIntent = intent;
 				return this;
 			}
 
 			public Builder SetSmallIcon(int icon)
 			{
-				notification.SmallIcon = icon;
 				return this;
 			}
 
@@ -73,21 +68,16 @@ namespace Android.Support.V4.App
 
 			public Builder SetStyle(Style style)
 			{
-				var bigTextStyle = style as BigTextStyle;
-				if (bigTextStyle != null)
-					notification.BigText = bigTextStyle.bigText;
 				return this;
 			}
 
 			public Builder SetWhen(long when)
 			{
-				notification.When = when;
 				return this;
 			}
 
 			public Builder SetAutoCancel(bool autoCancel)
 			{
-				notification.AutoCancel = autoCancel;
 				return this;
 			}
 

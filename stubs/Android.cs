@@ -372,12 +372,6 @@ namespace Android.App
 	{
 		public string ContentTitle { get; internal set; }
 		public string ContentText { get; internal set; }
-		public string BigText { get; internal set; }
-		public int SmallIcon { get; internal set; }
-		public long When { get; internal set; }
-		public bool AutoCancel { get; internal set; }
-		public Android.Net.Uri Sound { get; internal set; }
-		public PendingIntent ContentIntent { get; internal set; }
 	}
 }
 
@@ -385,12 +379,6 @@ namespace Android.Net
 {
 	public class Uri : Java.Lang.Object
 	{
-		public Uri(string uriString)
-		{
-			UriString = uriString;
-		}
-
-		public string UriString { get; private set; }
 	}
 }
 
@@ -405,7 +393,7 @@ namespace Android.Media
 	{
 		public static Android.Net.Uri GetDefaultUri(RingtoneType type)
 		{
-			return new Android.Net.Uri("content://settings/system/alarm_alert");
+			return new Android.Net.Uri();
 		}
 	}
 }
@@ -414,22 +402,9 @@ namespace Android.Graphics
 {
 	public struct Color
 	{
-		public Color(int r, int g, int b, int a)
-		{
-			R = (byte)r;
-			G = (byte)g;
-			B = (byte)b;
-			A = (byte)a;
-		}
-
-		public byte R { get; private set; }
-		public byte G { get; private set; }
-		public byte B { get; private set; }
-		public byte A { get; private set; }
-
 		public static Color White
 		{
-			get { return new Color(255, 255, 255, 255); }
+			get { return new Color(); }
 		}
 	}
 

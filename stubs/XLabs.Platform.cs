@@ -30,7 +30,7 @@ namespace XLabs.Platform.Device
 	{
 		static AndroidDevice _currentDevice;
 
-		public static AndroidDevice CurrentDevice
+		public static IDevice CurrentDevice
 		{
 			get { return _currentDevice ?? (_currentDevice = new AndroidDevice()); }
 		}

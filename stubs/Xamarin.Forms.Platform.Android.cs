@@ -7,8 +7,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms.Internals;
@@ -145,7 +143,7 @@ namespace Xamarin.Forms.Platform.Android
 	{
 		public static global::Android.Graphics.Color ToAndroid(this Color self)
 		{
-			return new global::Android.Graphics.Color((int)(self.R * 255), (int)(self.G * 255), (int)(self.B * 255), (int)(self.A * 255));
+			return new global::Android.Graphics.Color();
 		}
 	}
 
@@ -186,12 +184,12 @@ namespace Xamarin.Forms.Platform.Android
 
 		public string GetHash(string input)
 		{
-			return GetMD5Hash(input);
+			throw new NotSupportedException("The stand-in platform hashes nothing.");
 		}
 
 		public string GetMD5Hash(string input)
 		{
-			return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();
+			throw new NotSupportedException("The stand-in platform hashes nothing.");
 		}
 
 		public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
@@ -212,12 +210,7 @@ namespace Xamarin.Forms.Platform.Android
 
 		public void StartTimer(TimeSpan interval, Func<bool> callback)
 		{
-			Timer timer = null;
-			timer = new Timer(_ =>
-			{
-				if (!callback())
-					timer.Dispose();
-			}, null, interval, interval);
+			throw new NotSupportedException("The stand-in platform has no timers.");
 		}
 
 		public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)

@@ -44,7 +44,7 @@ namespace OrganizeIt.Droid
             builder.Register(c => new SQLitePlatformAndroid())
                     .As<ISQLitePlatform>();
 
-            builder.Register(c => AndroidDevice.CurrentDevice).As<IDevice>();
+            builder.Register(c => AndroidDevice.CurrentDevice);
 
             var container = builder.Build();
 

@@ -31,8 +31,6 @@ namespace OrganizeIt.Droid
                 string dbPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "OrganizeIt.db3");
                 AlarmManager alarmManager = (AlarmManager)context.GetSystemService(Context.AlarmService);
                 DataAccessLayer dal = new DataAccessLayer(dbPath, new SQLite.Net.Platform.XamarinAndroid.SQLitePlatformAndroid());
-                // Before the app's first start the database has no tables yet.
-                dal.db.CreateTable<EventNotification>();
                 // Only reminders still in the future are rescheduled; past ones are dropped rather
                 // than fired late.
                 var notifications =
