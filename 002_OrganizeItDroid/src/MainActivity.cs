@@ -54,22 +54,24 @@ namespace OrganizeIt.Droid
 
         public class dbConn : iConnStr
         {
+            private string _strConn;
+
             /// <summary>
-            /// Database file path: the app's documents folder joined with "OrganizeIt.db3". The
-            /// getter always builds this path.
+            /// Database file path: the one set, else the app's documents folder joined with
+            /// "OrganizeIt.db3".
             /// </summary>
             public string strConn
             {
                 get
                 {
-                    return Path.Combine(
+                    return _strConn ?? Path.Combine(
                         Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
                         "OrganizeIt.db3"
                     );
                 }
                 set
                 {
-                    strConn = value;
+                    _strConn = value;
                 }
             }
         }

@@ -92,7 +92,7 @@ namespace OrganizeIt.Droid
 
             var notification = noti.Build();
 
-            notificationManager.Notify(0, notification);
+            notificationManager.Notify(id, notification);
 
         }
     }

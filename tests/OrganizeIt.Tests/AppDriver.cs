@@ -54,16 +54,13 @@ namespace OrganizeIt.Tests
 		}
 
 		/// <summary>
-		/// Launches the app; the models of an earlier start in this process stop listening, as they
+		/// Launches the app; the menu page of an earlier start in this process stops listening, as it
 		/// would with the process gone.
 		/// </summary>
 		public AppDriver Start()
 		{
 			if (running != null)
-			{
-				MessagingCenter.Unsubscribe<EventModel, object[]>(((CalendarPage)((NavigationPage)running.Detail).RootPage).model, "updateEvents");
 				MessagingCenter.Unsubscribe<EventTypeModel>(running, "EventTypeAdded");
-			}
 			// As in the launcher, awaits go on on the thread pool, not on xunit's threads.
 			SynchronizationContext.SetSynchronizationContext(null);
 			Main = running = Host.Launch();
@@ -240,8 +237,8 @@ namespace OrganizeIt.Tests
 		}
 
 		/// <summary>
-		/// Each reminder row belongs to one of the events, falls the given minutes before its start
-		/// and has its alarm set for then; no other alarm is set.
+		/// Each reminder row belongs to one of the events, falls the given minutes before its start,
+		/// when its event says, and has its alarm set for then; no other alarm is set.
 		/// </summary>
 		public static void AssertReminders(IEnumerable<Event> events, int minutes)
 		{
@@ -251,7 +248,8 @@ namespace OrganizeIt.Tests
 			Assert.Equal(events.Select(e => e.Id).OrderBy(i => i), reminders.Select(r => r.EventId).OrderBy(i => i));
 			foreach (var reminder in reminders)
 			{
-				Assert.Equal(events.Single(e => e.Id == reminder.EventId).EventDateTime.AddMinutes(-minutes), reminder.NotificationTime);
+				var owner = events.Single(e => e.Id == reminder.EventId);
+				Assert.Equal(new[] { owner.EventDateTime.AddMinutes(-minutes), owner.NotificationTime }, new[] { reminder.NotificationTime, reminder.NotificationTime });
 				Assert.InRange((alarms[reminder.Id] - reminder.NotificationTime).TotalSeconds, -5, 5);
 			}
 		}

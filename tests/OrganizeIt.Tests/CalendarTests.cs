@@ -43,6 +43,15 @@ namespace OrganizeIt.Tests
 			Assert.Equal(today.AddDays(3), Model.selectedDay);
 			Assert.Equal(Dates(today.AddDays(3)), StripDates());
 			Assert.Equal(new[] { "Ahead" }, Blocks()[10]);
+
+			// Two quick taps: the second load waits for the first, and only its events are drawn.
+			Store(today.AddDays(9).AddHours(11), today.AddDays(9).AddHours(12), "Later");
+			TapImage(Calendar, "ic_action_next_item.png");
+			TapImage(Calendar, "ic_action_next_item.png");
+			Host.WaitForLoad();
+			Assert.Equal(Dates(today.AddDays(9)), StripDates());
+			Assert.Equal(new[] { 11 }, Blocks().Keys);
+			Assert.Equal(new[] { "Later" }, Blocks()[11]);
 		}
 
 		[Fact]
@@ -138,6 +147,10 @@ namespace OrganizeIt.Tests
 			Assert.Equal(new[] { "Late" }, slots[23]);
 			Assert.Empty(slots[0]);
 			Assert.Empty(slots[24]);
+
+			// An event running from before the first day to after the last fills every hour.
+			Store(today.AddDays(-1), today.AddDays(4), "Trip");
+			Assert.Equal(72, Model.generateEvents().Count);
 		}
 	}
 }

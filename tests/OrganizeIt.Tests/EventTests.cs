@@ -117,6 +117,26 @@ namespace OrganizeIt.Tests
 		}
 
 		[Fact]
+		public void TurningTheReminderOffCancelsIt()
+		{
+			Start();
+			AddRepeatingGym();
+
+			Answer = false;
+			var page = Open(24 + 24 + 9);
+			Find<BindablePicker>(page).SelectedItem = "No Notification";
+			TapToolbar(page, "ic_action_accept.png");
+			AssertReminders(Rows<Event>().Where(e => e.EventDateTime.Date != day.AddDays(1)), 15);
+
+			Answer = true;
+			page = Open(24 + 9);
+			Find<BindablePicker>(page).SelectedItem = "No Notification";
+			TapToolbar(page, "ic_action_accept.png");
+			Assert.Equal(3, Rows<Event>().Count);
+			AssertReminders(new Event[0], 0);
+		}
+
+		[Fact]
 		public void DeletingAnEventRemovesItAndItsReminder()
 		{
 			Start();

@@ -22,15 +22,29 @@ namespace OrganizeIt.Tests
 		}
 
 		/// <summary>
-		/// Waits, ten seconds at most, for the notification that the receiver posts.
+		/// Waits, ten seconds at most, for a notification that the receiver posts.
 		/// </summary>
 		static Notification Posted(Func<Notification, bool> match)
 		{
 			var clock = Stopwatch.StartNew();
 			Notification notification;
-			while (!(notifications.Posted.TryGetValue(0, out notification) && match(notification)) && clock.Elapsed < TimeSpan.FromSeconds(10))
+			while ((notification = notifications.Posted.Values.FirstOrDefault(match)) == null && clock.Elapsed < TimeSpan.FromSeconds(10))
 				Thread.Sleep(20);
 			return notification;
+		}
+
+		/// <summary>
+		/// Adds an event to an hour that has events, through its popup's "Add Event".
+		/// </summary>
+		OrganizeIt.View.EventPage AddFromPopup(int slot, string title, DateTime start)
+		{
+			TapSlot(slot);
+			Click(Find<Popup>(Calendar), "Add Event");
+			var page = (OrganizeIt.View.EventPage)Current;
+			Find<Entry>(page).Text = title;
+			At(start)(page);
+			TapToolbar(page, "ic_action_accept.png");
+			return page;
 		}
 
 		/// <summary>
@@ -54,12 +68,8 @@ namespace OrganizeIt.Tests
 			var start = DateTime.Now.AddSeconds(3);
 			int slot = (int)(start.Date - DateTime.Today).TotalDays * 24 + start.Hour;
 			AddEvent(slot, "Call", At(start));
-			TapSlot(slot);
-			Click(Find<Popup>(Calendar), "Add Event");
-			var page = (OrganizeIt.View.EventPage)Current;
-			Find<Entry>(page).Text = "Cancelled";
-			At(start.AddSeconds(1))(page);
-			TapToolbar(page, "ic_action_accept.png");
+			AddFromPopup(slot, "Text", start);
+			AddFromPopup(slot, "Cancelled", start.AddSeconds(1));
 			TapSlot(slot);
 			TapRow(Find<BindableListView>(Calendar), e => ((EventView)e).EventTitle == "Cancelled");
 			TapToolbar(Current, "ic_action_discard.png");
@@ -67,7 +77,8 @@ namespace OrganizeIt.Tests
 			var notification = Posted(n => n.ContentText == "Call");
 			Assert.Equal("Default in 0 minutes ", notification.ContentTitle);
 			Thread.Sleep(TimeSpan.FromSeconds(2));
-			Assert.Equal("Call", Posted(n => true).ContentText);
+			// Each reminder posts under its own id, so the one due with it is not replaced.
+			Assert.Equal(new[] { "Call", "Text" }, notifications.Posted.Values.Select(n => n.ContentText).OrderBy(t => t));
 		}
 
 		[Fact]

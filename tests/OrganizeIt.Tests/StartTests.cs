@@ -42,6 +42,12 @@ namespace OrganizeIt.Tests
 
 			Start();
 			Assert.Single(Rows<EventType>());
+			AddEvent(9, "Standup");
+			Assert.Equal(new[] { "Standup" }, Blocks()[9]);
+
+			var conn = new OrganizeIt.Droid.MainActivity.dbConn();
+			conn.strConn = "Other.db3";
+			Assert.Equal("Other.db3", conn.strConn);
 		}
 
 		[Fact]

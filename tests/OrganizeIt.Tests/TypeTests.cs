@@ -121,19 +121,25 @@ namespace OrganizeIt.Tests
 		public void DeletingATypeDeletesItsEvents()
 		{
 			StartWithWork();
+			AddEvent(24 + 11, "Review", page =>
+			{
+				ChooseType(page, "Work");
+				Find<BindablePicker>(page).SelectedItem = "Notify";
+			});
 			TapMenu("ic_action_discard.png");
 			Assert.Empty(Alerts);
 
-			Choose("Work");
+			Choose("Default", "Work");
 			TapMenu("ic_action_discard.png");
-			Assert.Equal(new[] { "Delete 1 event type? All associated events will be deleted?" }, Alerts);
-			Assert.Equal(new[] { "Default" }, Rows<EventType>().Select(t => t.Description));
-			Assert.Equal(new[] { "Standup" }, Rows<Event>().Select(e => e.EventTitle));
+			Assert.StartsWith("You must have at least one event type.", Alerts.Single());
+			Assert.Equal(2, Rows<EventType>().Count);
 
 			Choose("Default");
 			TapMenu("ic_action_discard.png");
-			Assert.StartsWith("You must have at least one event type.", Alerts.Last());
-			Assert.Single(Rows<EventType>());
+			Assert.Equal("Delete 1 event type? All associated events will be deleted?", Alerts.Last());
+			Assert.Equal(new[] { "Default" }, Rows<EventType>().Select(t => t.Description));
+			Assert.Equal(new[] { "Standup" }, Rows<Event>().Select(e => e.EventTitle));
+			AssertReminders(new Event[0], 0);
 		}
 	}
 }

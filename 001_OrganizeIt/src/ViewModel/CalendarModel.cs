@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using OrganizeIt.Controls;
@@ -32,6 +33,13 @@ namespace OrganizeIt.ViewModel
         private static int _dayNumber = 5;
         private static int[] _ids;
         private static int[] _allIds;
+
+        // Loads and updates rewrite the static slots and layouts, so they run one at a time; the
+        // indicator stays up until the last load asked for has ended.
+        private static readonly SemaphoreSlim slotsLock = new SemaphoreSlim(1);
+        private static int _loadsAsked;
+        // The slots are static too, so only the model built last is subscribed to updates.
+        private static readonly object updateSubscriber = new object();
 
         public StackLayout stackCal;
 
@@ -85,9 +93,12 @@ namespace OrganizeIt.ViewModel
             loadEvents();
             // EventModel sends the events to add and those to remove, so only the affected slots
             // are redrawn without reloading everything.
-            MessagingCenter.Subscribe<EventModel, object[]>(this, "updateEvents", (sender, args) =>
+            MessagingCenter.Unsubscribe<EventModel, object[]>(updateSubscriber, "updateEvents");
+            MessagingCenter.Subscribe<EventModel, object[]>(updateSubscriber, "updateEvents", async (sender, args) =>
             {
+                await slotsLock.WaitAsync();
                 updateEvents((ObservableCollection<EventView>)args[0], (ObservableCollection<Event>)args[1]);
+                slotsLock.Release();
             });
         }
 
@@ -141,7 +152,13 @@ namespace OrganizeIt.ViewModel
         public void updateEventTypeIds()
         {
             var allTypes = new ObservableCollection<OrganizeIt.DataModel.EventType>(App.DataAccess.db.Table<OrganizeIt.DataModel.EventType>());
+            // With no filter, _ids shares the full list, so it takes the new one as well.
+            bool allShown = _ids == _allIds;
             _allIds = allTypes.Select(c => c.Id).ToArray();
+            if (allShown)
+            {
+                _ids = _allIds;
+            }
         }
 
         private void updateEvents(ObservableCollection<EventView> newEvents, ObservableCollection<Event> removeEvents)
@@ -251,12 +268,14 @@ namespace OrganizeIt.ViewModel
 
         public async void loadEvents()
         {
+            ILoadingService loadingService = DependencyService.Get<ILoadingService>();
+            loadingService.Show("Loading");
+            Interlocked.Increment(ref _loadsAsked);
+            await slotsLock.WaitAsync();
+
             // The old slot layouts are cleared before loading, so the grid stays empty while the
             // query runs.
             absEvents.Children.Clear();
-
-            ILoadingService loadingService = DependencyService.Get<ILoadingService>();
-            loadingService.Show("Loading");
 
             var result = new List<ExtendedAbsoluteLayout>();
 
@@ -268,8 +287,10 @@ namespace OrganizeIt.ViewModel
             {
                 absEvents.Children.Add(layout);
             }
+            slotsLock.Release();
 
-            DependencyService.Get<ILoadingService>().Hide();
+            if (Interlocked.Decrement(ref _loadsAsked) == 0)
+                DependencyService.Get<ILoadingService>().Hide();
         }
 
         public List<ExtendedAbsoluteLayout> generateEvents()
@@ -285,12 +306,14 @@ namespace OrganizeIt.ViewModel
             // The query end is the day after the last shown day, so with five days from the 1st
             // the text bounds are the 1st and the 6th.
             string finishText = selectedDay.Date.AddDays(_dayNumber).ToString("yyyy-MM-dd");
-            var queryArgs = new List<object> { startText, finishText, startText, finishText };
+            var queryArgs = new List<object> { startText, finishText, startText, finishText, startText, finishText };
             string eventCmdText = "SELECT Event.Id, Event.EventTypeId, Event.EventDateTime, Event.FinishDateTime, Event.EventTitle, Event.EventNote, EventType.Color"
                                  + " FROM Event LEFT JOIN EventType ON Event.EventTypeId==EventType.Id WHERE ((DateTime(Event.EventDateTime) >= ?"
                                  + " AND DateTime(Event.EventDateTime) <= ?)"
                                  + " OR (DateTime(Event.FinishDateTime) >= ?"
-                                 + " AND DateTime(Event.FinishDateTime) <= ?))";
+                                 + " AND DateTime(Event.FinishDateTime) <= ?)"
+                                 + " OR (DateTime(Event.EventDateTime) < ?"
+                                 + " AND DateTime(Event.FinishDateTime) > ?))";
             // The category clause is added only when the filter differs by reference from the full
             // id list, which is how the constructor marks "no filter".
             if (_ids != _allIds)
@@ -399,9 +422,9 @@ namespace OrganizeIt.ViewModel
         {
             Color eventTypeColor = Color.FromHex(e.Color);
             // Height is the minutes left from the later of the slot start and the event start,
-            // capped at 61 so the part shown in this slot fills at most one row plus its spacing
-            // line.
-            double height = Math.Min(61, (e.FinishDateTime - new DateTime(Math.Max(startTime.Ticks, e.EventDateTime.Ticks))).TotalMinutes);
+            // capped at 61 less the start minute so the part shown in this slot, drawn that many
+            // minutes down, fills at most the rest of the row plus its spacing line.
+            double height = Math.Min(61 - e.EventDateTime.Minute, (e.FinishDateTime - new DateTime(Math.Max(startTime.Ticks, e.EventDateTime.Ticks))).TotalMinutes);
             var stackE = new StackLayout()
             {
                 Spacing = 0,

@@ -277,8 +277,8 @@ namespace OrganizeIt.ViewModel
             // Only the time of day comes from the pickers; the stored dates stay as they are.
             activeEvent.EventDateTime = activeEvent.EventDateTime.Date.Add(eventTime);
             activeEvent.FinishDateTime = activeEvent.FinishDateTime.Date.Add(endTime);
-            // Reminders count back from this time; addNotification takes the chosen minutes off it.
-            activeEvent.NotificationTime = activeEvent.EventDateTime;
+            // The reminder falls the chosen minutes before the start.
+            activeEvent.NotificationTime = activeEvent.EventDateTime.AddMinutes(-1 * (double)notifyTimes[notifyIndex]);
 
             activeEvent.Notification = notifyOptions.IndexOf(notifySelected);
             activeEvent.EventTypeId = activeEventType.Id;
@@ -322,7 +322,7 @@ namespace OrganizeIt.ViewModel
                         nev.Id = newEvent.Id;
                         viewEvents.Add(nev);
                         if (notifyIndex > 0)
-                            addNotification(newEvent.Id, newEvent.NotificationTime, notifyIndex);
+                            addNotification(newEvent.Id, newEvent.EventDateTime, notifyIndex);
                     }
                 }
                 while (dt < activeEvent.RepititionDate);
@@ -354,7 +354,7 @@ namespace OrganizeIt.ViewModel
                                 nev.Id = newEvent.Id;
                                 viewEvents.Add(nev);
                                 if (notifyIndex > 0)
-                                    addNotification(newEvent.Id, newEvent.NotificationTime, notifyIndex);
+                                    addNotification(newEvent.Id, newEvent.EventDateTime, notifyIndex);
                             }
                         }
                         while (dt < activeEvent.RepititionDate);
@@ -363,7 +363,7 @@ namespace OrganizeIt.ViewModel
                         {
 
                             App.DataAccess.db.Delete(e);
-                            if (notifyIndex > 0)
+                            if (e.Notification > 0)
                             {
                                 deleteNotification(e.Id);
                                 DataModel.EventNotification rN = App.DataAccess.db.Table<DataModel.EventNotification>().FirstOrDefault(c => c.EventId == e.Id);
@@ -382,19 +382,17 @@ namespace OrganizeIt.ViewModel
                 reoccurEvents.Add(App.DataAccess.db.Get<DataModel.Event>(activeEvent.Id));
 
                 App.DataAccess.db.Update(activeEvent);
-                if (notifyIndex > 0)
+                // Any existing reminder is cancelled on the device and its row removed before a
+                // fresh one is scheduled, if one is chosen. This avoids two reminders for one event.
+                DataModel.EventNotification n = App.DataAccess.db.Table<DataModel.EventNotification>().FirstOrDefault(c => c.EventId == this.activeEvent.Id);
+                if (n != null)
                 {
-                    // Any existing reminder is cancelled on the device and its row removed before
-                    // a fresh one is scheduled. This avoids two reminders for one event.
-                    DataModel.EventNotification n = App.DataAccess.db.Table<DataModel.EventNotification>().FirstOrDefault(c => c.EventId == this.activeEvent.Id);
-                    if (n != null)
-                    {
-                        deleteNotification(activeEvent.Id);
-                        App.DataAccess.db.Delete(n);
-                    }
-
-                    addNotification(activeEvent.Id, activeEvent.NotificationTime, notifyIndex);
+                    deleteNotification(activeEvent.Id);
+                    App.DataAccess.db.Delete(n);
                 }
+
+                if (notifyIndex > 0)
+                    addNotification(activeEvent.Id, activeEvent.EventDateTime, notifyIndex);
             }
             object[] objs = new object[2];
             objs[0] = viewEvents;
@@ -451,7 +449,7 @@ namespace OrganizeIt.ViewModel
             copyEvent.RepititionPattern = activeEvent.RepititionPattern;
             copyEvent.EventDateTime = newDate.Date.Add(activeEvent.EventDateTime.TimeOfDay);
             copyEvent.FinishDateTime = copyEvent.EventDateTime.Add(activeEvent.FinishDateTime - activeEvent.EventDateTime);
-            copyEvent.NotificationTime = copyEvent.EventDateTime.Add(activeEvent.EventDateTime - activeEvent.NotificationTime);
+            copyEvent.NotificationTime = copyEvent.EventDateTime.Add(activeEvent.NotificationTime - activeEvent.EventDateTime);
             return copyEvent;
         }
 

@@ -144,7 +144,7 @@ namespace OrganizeIt.ViewModel
             if (deleteEnabled == true)
             {
                 // prevents all events type from being deleted
-                if (App.DataAccess.db.Table<EventType>().Count() == 1)
+                if (App.DataAccess.db.Table<EventType>().Count() <= _selectedEvents.Count)
                 {
                     await _currentPage.DisplayAlert("Error", "You must have at least one event type. Please create a new event type, then delete this one.", "Ok");
                 }
@@ -160,7 +160,15 @@ namespace OrganizeIt.ViewModel
                             // A type's events are deleted before the type, so no event is left
                             // pointing at a removed id.
                             foreach (DataModel.Event c in e)
-                            { App.DataAccess.db.Delete(c); }
+                            {
+                                App.DataAccess.db.Delete(c);
+                                // Its reminder is cancelled and its row deleted, or it would still fire.
+                                foreach (EventNotification n in App.DataAccess.db.Table<EventNotification>().Where(r => r.EventId == c.Id).ToList())
+                                {
+                                    DependencyService.Get<INotify>().Delete(n.Id, n.Title, n.Message);
+                                    App.DataAccess.db.Delete(n);
+                                }
+                            }
 
                             // delete from event types
                             eventTypes.Remove(et);
@@ -168,8 +176,9 @@ namespace OrganizeIt.ViewModel
                         }
 
                         // This is cleared after the loop, because removing items while enumerating
-                        // would throw.
+                        // would throw. With none selected, "All" is shown again.
                         _selectedEvents.Clear();
+                        onEventTypeSelected(eventTypes[0]);
                     }
                 }
             }

@@ -13,6 +13,7 @@ namespace OrganizeIt.Droid.Renderer
 	{
         public override void Draw(Canvas canvas)
         {
+            canvas.Save();
             base.Draw(canvas);
 
             canvas.Restore();

@@ -20,12 +20,12 @@ namespace OrganizeIt.Droid.Renderer
         {
             base.OnElementChanged(e);
             // A hard cast: this renderer must only be used for ExtendedEntry, or it throws
-            // InvalidCastException.
+            // InvalidCastException. It is null once the entry is detached.
             ExtendedEntry entry = (ExtendedEntry) Element;
             
             // Only a positive width replaces the background with a stroked rectangle. Otherwise
             // the platform default stays.
-            if (entry.BorderWidth > 0)
+            if (entry != null && entry.BorderWidth > 0)
             {
                 ShapeDrawable border = new ShapeDrawable(new RectShape());
                 border.Paint.Color = entry.BorderColor.ToAndroid();

@@ -39,9 +39,9 @@ namespace OrganizeIt.Droid.Renderer
         private void addBorder()
         {
             var control = Control;
-            // A border width of zero or less keeps the default background. The border is rebuilt
-            // on each call, so width and colour changes show up.
-            if (extendedLabel.BorderWidth > 0)
+            // A border width of zero or less, a plain label or none keeps the default background.
+            // The border is rebuilt on each call, so width and colour changes show up.
+            if (extendedLabel != null && extendedLabel.BorderWidth > 0)
             {
                 ShapeDrawable border = new ShapeDrawable(new RectShape());
                 border.Paint.Color = extendedLabel.BorderColor.ToAndroid();
