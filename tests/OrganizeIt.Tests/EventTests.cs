@@ -123,7 +123,7 @@ namespace OrganizeIt.Tests
 			AddRepeatingGym();
 
 			Answer = false;
-			var page = Open(24 + 24 + 9);
+			var page = Open(2 * 24 + 9);
 			Find<BindablePicker>(page).SelectedItem = "No Notification";
 			TapToolbar(page, "ic_action_accept.png");
 			AssertReminders(Rows<Event>().Where(e => e.EventDateTime.Date != day.AddDays(1)), 15);
