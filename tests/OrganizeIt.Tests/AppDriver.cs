@@ -249,7 +249,8 @@ namespace OrganizeIt.Tests
 			foreach (var reminder in reminders)
 			{
 				var owner = events.Single(e => e.Id == reminder.EventId);
-				Assert.Equal(new[] { owner.EventDateTime.AddMinutes(-minutes), owner.NotificationTime }, new[] { reminder.NotificationTime, reminder.NotificationTime });
+				Assert.Equal(owner.EventDateTime.AddMinutes(-minutes), reminder.NotificationTime);
+				Assert.Equal(owner.NotificationTime, reminder.NotificationTime);
 				Assert.InRange((alarms[reminder.Id] - reminder.NotificationTime).TotalSeconds, -5, 5);
 			}
 		}

@@ -36,7 +36,7 @@ namespace OrganizeIt.Tests
 		/// <summary>
 		/// Adds an event to an hour that has events, through its popup's "Add Event".
 		/// </summary>
-		OrganizeIt.View.EventPage AddFromPopup(int slot, string title, DateTime start)
+		void AddFromPopup(int slot, string title, DateTime start)
 		{
 			TapSlot(slot);
 			Click(Find<Popup>(Calendar), "Add Event");
@@ -44,7 +44,6 @@ namespace OrganizeIt.Tests
 			Find<Entry>(page).Text = title;
 			At(start)(page);
 			TapToolbar(page, "ic_action_accept.png");
-			return page;
 		}
 
 		/// <summary>
