@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -61,8 +60,6 @@ namespace OrganizeIt.Tests
 		{
 			if (running != null)
 				MessagingCenter.Unsubscribe<EventTypeModel>(running, "EventTypeAdded");
-			// As in the launcher, awaits go on on the thread pool, not on xunit's threads.
-			SynchronizationContext.SetSynchronizationContext(null);
 			Main = running = Host.Launch();
 			return this;
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -69,6 +70,21 @@ namespace OrganizeIt.Tests
 
 			Assert.Contains("AndHUD: Loading", output.ToString());
 			Assert.False(AndHUD.Shared.IsShowing);
+		}
+
+		[Fact]
+		public void LoadsDrawTheirEventsOnTheThreadThatLaunchedTheApp()
+		{
+			Start();
+			Store(DateTime.Today.AddDays(3).AddHours(9), DateTime.Today.AddDays(3).AddHours(10), "Standup");
+			var threads = new List<int>();
+			Model.absLay.DescendantAdded += (sender, e) => threads.Add(Environment.CurrentManagedThreadId);
+
+			TapImage(Calendar, "ic_action_next_item.png");
+			Host.WaitForLoad();
+
+			Assert.Equal(new[] { "Standup" }, Blocks()[9]);
+			Assert.All(threads, id => Assert.Equal(Environment.CurrentManagedThreadId, id));
 		}
 
 		[Fact]
