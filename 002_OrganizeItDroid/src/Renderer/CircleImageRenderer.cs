@@ -48,7 +48,7 @@ namespace OrganizeIt.Droid.Renderer
 
             var path = new Path();
             
-            path.AddCircle(Width / 2, Height / 2, (float)radius, Path.Direction.Ccw);
+            path.AddCircle(Width / 2, Height / 2, radius, Path.Direction.Ccw);
             // Save and Restore confine the circular clip to the image, letting the border draw
             // unclipped afterwards.
             canvas.Save();
@@ -57,7 +57,7 @@ namespace OrganizeIt.Droid.Renderer
             canvas.Restore();
             // A fresh path of the same circle is built for the border stroke.
             path = new Path();
-            path.AddCircle(Width / 2, Height / 2, (float)radius, Path.Direction.Ccw);
+            path.AddCircle(Width / 2, Height / 2, radius, Path.Direction.Ccw);
             var paint = new Paint();
             paint.AntiAlias = true;
             paint.StrokeWidth = 5;
@@ -85,7 +85,7 @@ namespace OrganizeIt.Droid.Renderer
                 GenericMotion += HandleGenericMotion;
                 Touch += HandleTouch;
                 // Below API 18 clipping to a path needs software rendering.
-                if ((int)Build.VERSION.SdkInt < 18)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.JellyBeanMr2)
                     SetLayerType(LayerType.Software, null);
             }
         }

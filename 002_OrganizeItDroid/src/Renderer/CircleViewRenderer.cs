@@ -24,9 +24,9 @@ namespace OrganizeIt.Droid.Renderer
 
             //Create path to clip
             Path path = new Path();
-            path.AddCircle((float)(Width / 2)
-                , (float)(Height / 2)
-                , (float)radius
+            path.AddCircle(Width / 2
+                , Height / 2
+                , radius
                 , Path.Direction.Ccw);
             // Save and Restore keep the circular clip limited to the base drawing, so the border
             // stroke drawn later is not clipped.
@@ -38,9 +38,9 @@ namespace OrganizeIt.Droid.Renderer
 
             //create path for circular border
             path = new Path();
-            path.AddCircle((float)(Width / 2)
-                , (float)(Height / 2)
-                , (float)radius
+            path.AddCircle(Width / 2
+                , Height / 2
+                , radius
                 , Path.Direction.Ccw);
 
             //set up stroke paint
