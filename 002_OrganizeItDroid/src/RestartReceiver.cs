@@ -8,7 +8,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using OrganizeIt.DataModel;
-using System;
 using System.IO;
 
 namespace OrganizeIt.Droid
@@ -36,7 +35,7 @@ namespace OrganizeIt.Droid
                 var notifications =
                     new ObservableCollection<EventNotification>(
                         dal.db.Table<EventNotification>()
-                            .Where(c => @c.NotificationTime > DateTime.Now));
+                            .Where(c => c.NotificationTime > DateTime.Now));
 
 
                 foreach (var ev in notifications)

@@ -134,7 +134,7 @@ namespace OrganizeIt.View
             // The entry and the read-only label show the same EventTitle, and only one of them is
             // visible at a time. noEditTitle shows the entry, and editTitle shows the label and
             // its pencil icon, so the model must keep the two flags opposite.
-            titleEntry.SetBinding(Entry.TextProperty, new Binding("activeEvent.EventTitle", BindingMode.TwoWay, null, null, null, null));
+            titleEntry.SetBinding(Entry.TextProperty, new Binding("activeEvent.EventTitle", BindingMode.TwoWay));
             // IsVisibleProperty is declared on VisualElement, so setting it through Label's field
             // also works on an entry.
             titleEntry.SetBinding(Label.IsVisibleProperty, "noEditTitle");
@@ -181,7 +181,7 @@ namespace OrganizeIt.View
             };
             // Same two-state pattern as the title: noEditNote shows the editor, and editNote shows
             // the read-only text with its pencil icon.
-            noteEntry.SetBinding(Editor.TextProperty, new Binding("activeEvent.EventNote", BindingMode.TwoWay, null, null, null, null));
+            noteEntry.SetBinding(Editor.TextProperty, new Binding("activeEvent.EventNote", BindingMode.TwoWay));
             noteEntry.SetBinding(Label.IsVisibleProperty, "noEditNote");
 
             var noteText = new ExtendedLabel { BorderColor = Color.Black, BorderWidth = 1 };

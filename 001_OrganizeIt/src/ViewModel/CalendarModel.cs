@@ -379,8 +379,7 @@ namespace OrganizeIt.ViewModel
             DateTime startTime = _selectedDay.Date.AddHours(index);
             // index / 24 gives the day column and the remainder gives the hour row; index 50 is
             // day 2, hour 2.
-            decimal day2 = (decimal)index / 24;
-            int day = (int)Math.Floor(day2);
+            int day = index / 24;
             int hourIndex = index - 24 * day;
             AbsoluteLayout layout = new AbsoluteLayout();
             var olderevents = new ObservableCollection<EventView>(es.Where(c => c.EventDateTime < startTime).OrderByDescending(c => c.EventDateTime));
@@ -610,7 +609,6 @@ namespace OrganizeIt.ViewModel
             grid.ColumnSpacing = 1;
             grid.RowSpacing = 1;
             string situate = " AM ";
-            var no = 0;
             int labelno = 0;
             //build grid
             //columns
@@ -657,7 +655,6 @@ namespace OrganizeIt.ViewModel
                     grid.Children.Add(colBox, j, i);
                 }
                 grid.Children.Add(new BoxView() { WidthRequest = 60, HeightRequest = cell, BackgroundColor = Color.White }, _dayNumber + 1, i);
-                no++;
             }
 
             stack.Children.Add(columnLabels);

@@ -15,8 +15,7 @@ namespace OrganizeIt.ViewModel
             {
                 string color = (string)value;
                 double alpha = (double)parameter;
-                var _color = Color.FromHex(color).MultiplyAlpha((double)alpha);
-                return _color;
+                return Color.FromHex(color).MultiplyAlpha(alpha);
             }
             catch
             {

@@ -278,7 +278,7 @@ namespace OrganizeIt.ViewModel
             activeEvent.EventDateTime = activeEvent.EventDateTime.Date.Add(eventTime);
             activeEvent.FinishDateTime = activeEvent.FinishDateTime.Date.Add(endTime);
             // The reminder falls the chosen minutes before the start.
-            activeEvent.NotificationTime = activeEvent.EventDateTime.AddMinutes(-1 * (double)notifyTimes[notifyIndex]);
+            activeEvent.NotificationTime = activeEvent.EventDateTime.AddMinutes(-1 * notifyTimes[notifyIndex]);
 
             activeEvent.Notification = notifyOptions.IndexOf(notifySelected);
             activeEvent.EventTypeId = activeEventType.Id;
@@ -409,7 +409,7 @@ namespace OrganizeIt.ViewModel
         {
             DataModel.EventNotification n = new DataModel.EventNotification();
             n.EventId = EventId;
-            n.NotificationTime = eventDate.AddMinutes(-1 * (double)notifyTimes[index]);
+            n.NotificationTime = eventDate.AddMinutes(-1 * notifyTimes[index]);
             n.Title = activeEventType.Description + " in " + notifyTimes[index] + " minutes ";
             n.Message = activeEvent.EventTitle;
             App.DataAccess.db.Insert(n);

@@ -20,16 +20,13 @@ namespace OrganizeIt.ViewModel
             color = Color.FromHex(et.Color); // turns hexadecimal color from DB into type Color
 
             // decomposes the color for the numerical pickers
-            double tmpR = color.R;
-            double tmpG = color.G;
-            double tmpB = color.B;
             // Same direct field writes as in autoColor. Components come as 0..1 doubles and are
             // scaled to 0..255, e.g. 0.5 * 255 = 127.5, which rounds to 128.
-            _r = (int) Math.Round(tmpR*255,0);
+            _r = (int) Math.Round(color.R*255,0);
                 OnPropertyChanged("r");
-            _g = (int) Math.Round(tmpG*255,0);
+            _g = (int) Math.Round(color.G*255,0);
                 OnPropertyChanged("g");
-            _b = (int) Math.Round(tmpB*255,0);
+            _b = (int) Math.Round(color.B*255,0);
                 OnPropertyChanged("b");
         }
 
@@ -99,18 +96,14 @@ namespace OrganizeIt.ViewModel
             color = Color.FromHex(hex);
 
             // decomposes the color for the numerical pickers
-            double tmpR = color.R;
-            double tmpG = color.G;
-            double tmpB = color.B;
-
             // Writes the backing fields directly so the r, g and b setters don't each call
             // updateColor and rebuild color from a half-updated set of components; change notices
             // are then raised by hand.
-            _r = (int) Math.Round(tmpR*255,0);
+            _r = (int) Math.Round(color.R*255,0);
                 OnPropertyChanged("r");
-            _g = (int) Math.Round(tmpG*255,0);
+            _g = (int) Math.Round(color.G*255,0);
                 OnPropertyChanged("g");
-            _b = (int) Math.Round(tmpB*255,0);
+            _b = (int) Math.Round(color.B*255,0);
                 OnPropertyChanged("b");
         }
 
@@ -137,8 +130,7 @@ namespace OrganizeIt.ViewModel
             } else {
 
                 // Convert the color components to a hex string
-                String tmpC = String.Format("#{0:X2}{1:X2}{2:X2}",r,g,b);
-                activeEventType.Color = tmpC;
+                activeEventType.Color = String.Format("#{0:X2}{1:X2}{2:X2}",r,g,b);
 
                 // Insert or Update the color
                 if(activeEventType.Id == 0){
