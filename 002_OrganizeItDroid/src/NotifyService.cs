@@ -21,7 +21,7 @@ namespace OrganizeIt.Droid
 
             // Delay in milliseconds from now. A past datetime gives a negative delay, and the
             // alarm fires right away.
-            long ticks = (long)(datetime - DateTime.Now).TotalMilliseconds;
+            long delay = (long)(datetime - DateTime.Now).TotalMilliseconds;
 
             var intent = new Intent(Forms.Context, typeof(NotifyReceiver));
             intent.PutExtra("title", title);
@@ -32,7 +32,7 @@ namespace OrganizeIt.Droid
             PendingIntent pendingIntent = PendingIntent.GetBroadcast(Forms.Context, notificationId, intent, PendingIntentFlags.UpdateCurrent);
             // ElapsedRealtime counts from boot, so changing the wall clock does not shift the
             // alarm. This type does not wake the device.
-            alarmMgr.Set(AlarmType.ElapsedRealtime, SystemClock.ElapsedRealtime() + ticks, pendingIntent);
+            alarmMgr.Set(AlarmType.ElapsedRealtime, SystemClock.ElapsedRealtime() + delay, pendingIntent);
 
             
         }

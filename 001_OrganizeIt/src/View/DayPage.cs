@@ -74,17 +74,17 @@ namespace OrganizeIt.View
 			// the start time falls on a different calendar day.
 			lblDate.SetBinding (Label.TextProperty, new Binding ("EventDateTime", BindingMode.OneWay,
 				converter: new ConvertDateTime(), converterParameter: model.viewDate));
-			Label lblStart = new Label () {
+			Label lblFinish = new Label () {
 				HorizontalOptions = LayoutOptions.EndAndExpand
 			};
 			// This label shows the finish time and uses the same day offset rule.
-			lblStart.SetBinding (Label.TextProperty, new Binding ("FinishDateTime", BindingMode.OneWay,
+			lblFinish.SetBinding (Label.TextProperty, new Binding ("FinishDateTime", BindingMode.OneWay,
 				converter: new ConvertDateTime(), converterParameter: model.viewDate));
 			StackLayout slRight = new StackLayout () {
 				Spacing = 2,
 				VerticalOptions = LayoutOptions.Center,
 				HorizontalOptions = LayoutOptions.EndAndExpand, WidthRequest = 120,
-				Children = { lblDate, lblStart }
+				Children = { lblDate, lblFinish }
 			};
 			StackLayout slMain = new StackLayout () {
 				Orientation = StackOrientation.Horizontal,
